@@ -16,6 +16,7 @@ public class BlackScreen : MonoBehaviour {
 		transform.localScale= new Vector3(40.0f,40.0f,40.0f);
 		if(!isNotMain){
 		me = this;
+		RunGame = false;
 		}
 		gameObject.GetComponent<MeshRenderer>().enabled = true;
 		StartCoroutine(fadeOut());
