@@ -24,8 +24,8 @@ public class GameTests {
 		return GameObject.scene.Find(o => o.name == name);
 	}
 
-	static GameObject bandito(float x) {
-		return (GameObject)UnityEngine.Object.Instantiate(find("EnemySpawner").GetComponent<EnemySpawner>().enemyPref, new Vector3(x, -6, 0), Quaternion.identity);
+	static GameObject bandito(Vector3 at) {
+		return (GameObject)UnityEngine.Object.Instantiate(find("EnemySpawner").GetComponent<EnemySpawner>().enemyPref, at, Quaternion.identity);
 	}
 
 	// From the menu into a character's level, just past its intro.
@@ -137,8 +137,8 @@ public class GameTests {
 	public void BanditosWalkInwardJumpOnceFromALedgeAndLand() {
 		play(2);
 		EnemySpawner spawner = find("EnemySpawner").GetComponent<EnemySpawner>();
-		BanditoMovement left = ((GameObject)UnityEngine.Object.Instantiate(spawner.enemyPref, spawner.holdPos[0], Quaternion.identity)).GetComponent<BanditoMovement>();
-		BanditoMovement ledge = ((GameObject)UnityEngine.Object.Instantiate(spawner.enemyPref, spawner.holdPos[3], Quaternion.identity)).GetComponent<BanditoMovement>();
+		BanditoMovement left = bandito(spawner.holdPos[0]).GetComponent<BanditoMovement>();
+		BanditoMovement ledge = bandito(spawner.holdPos[3]).GetComponent<BanditoMovement>();
 		HashSet<string> textures = new HashSet<string>();
 		for (int i = 0; i < 150; i++) {
 			bool jumped = ledge.hasJumped;
@@ -179,7 +179,7 @@ public class GameTests {
 	[Fact]
 	public void ShootButtonFiresNormalSpreadAndRifleShots() {
 		play(2);
-		GameObject target = bandito(-8);
+		GameObject target = bandito(new Vector3(-8, -6, 0));
 		run("wait 0.1", "touch 1000 300 began");
 		Assert.Null(find("Laser(Clone)"));
 		run("touch ShootButton began");
@@ -200,8 +200,8 @@ public class GameTests {
 
 		Game.Start();
 		play(4);
-		bandito(-8);
-		bandito(-12);
+		bandito(new Vector3(-8, -6, 0));
+		bandito(new Vector3(-12, -6, 0));
 		run("wait 0.1", "touch ShootButton began");
 		Assert.Equal(2, PlayerShoot.me.numkilled);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("bandito"));
@@ -228,7 +228,7 @@ public class GameTests {
 	[Fact]
 	public void BanditoReachingThePlayerEndsTheRunAndShowsTheScore() {
 		play(2);
-		bandito(-8);
+		bandito(new Vector3(-8, -6, 0));
 		run("wait 0.1", "touch ShootButton began");
 		lose();
 		Assert.False(BlackScreen.RunGame);
