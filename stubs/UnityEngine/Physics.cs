@@ -103,7 +103,10 @@ namespace UnityEngine {
 
 		public static Camera main {
 			get {
-				foreach (GameObject o in GameObject.scene) if (o.activeInHierarchy && o.GetComponent<Camera>() != null) return o.GetComponent<Camera>();
+				foreach (GameObject o in GameObject.scene) {
+					Camera c = o.GetComponent<Camera>();
+					if (c != null && o.activeInHierarchy) return c;
+				}
 				return null;
 			}
 		}
