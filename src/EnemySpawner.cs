@@ -22,7 +22,7 @@ public class EnemySpawner : MonoBehaviour {
 			
 			yield return new WaitForSeconds(waitForNew);
 			
-			int darand = (int)Random.Range(0.0f, 4.0f);
+			int darand = Random.Range(0, 4);
 			Instantiate(enemyPref, holdPos[darand], Quaternion.identity);
 		}
 		

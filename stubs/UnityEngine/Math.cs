@@ -68,5 +68,6 @@ namespace UnityEngine {
 	public class Random {
 		static System.Random source = new System.Random();
 		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
+		public static int Range(int min, int max) { return source.Next(min, max); }
 	}
 }
