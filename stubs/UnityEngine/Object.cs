@@ -116,7 +116,7 @@ namespace UnityEngine {
 			routines.Add(r);
 		}
 
-		// Resumes the coroutines due this frame and drops those whose object is gone.
+		// Resumes the coroutines due this frame.
 		internal static void resume() {
 			foreach (Routine r in routines.ToArray()) {
 				if (r.frame == Time.frameCount || Time.time < r.until - 0.0001f) continue;
@@ -125,6 +125,7 @@ namespace UnityEngine {
 			}
 		}
 
+		// Drops the coroutines whose object has left the scene.
 		internal static void prune() {
 			routines.RemoveAll(r => !GameObject.scene.Contains(r.owner.gameObject));
 		}
