@@ -12,7 +12,7 @@ public class CharSelectScript : MonoBehaviour {
 	// Use this for initialization
 	void  Start () {
 		audio.clip = mySound;
-	renderer.material.mainTexture = (Texture)(offText);
+	renderer.material.mainTexture = offText;
 	
 	}
 	
@@ -22,7 +22,7 @@ public class CharSelectScript : MonoBehaviour {
 		if(!isOn){
 												flipAll();
 						isOn = true;
-						renderer.material.mainTexture = (Texture)(onText);
+						renderer.material.mainTexture = onText;
 						StartButton.me.isActive = true;
 						StartButton.me.levelToStart = Levelnum;
 						
@@ -31,7 +31,7 @@ public class CharSelectScript : MonoBehaviour {
 						StartButton.me.renderer.material.color = new Vector4(StartButton.me.renderer.material.color.r, StartButton.me.renderer.material.color.g,StartButton.me.renderer.material.color.b, 1.0f);
 		}else{
 						isOn = false;
-						renderer.material.mainTexture = (Texture)(offText);
+						renderer.material.mainTexture = offText;
 						
 						StartButton.me.isActive = false;
 						
@@ -52,7 +52,7 @@ public class CharSelectScript : MonoBehaviour {
 			
 			
 			
-			ob.renderer.material.mainTexture = (Texture)ob.GetComponent<CharSelectScript>().offText;
+			ob.renderer.material.mainTexture = ob.GetComponent<CharSelectScript>().offText;
 			ob.GetComponent<CharSelectScript>().isOn = false;
 			
 			
