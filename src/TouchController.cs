@@ -238,12 +238,12 @@ public class TouchController : MonoBehaviour {
 		// Only a new touch fires, and only with a shot left, so holding the button never repeats.
 		if (touch.phase==TouchPhase.Began && PlayerShoot.me.CurShots>0) {
 			
-			Ray raycait= Camera.main.ScreenPointToRay( new Vector3(touch.position.x,touch.position.y,0) );
+			Ray ray= Camera.main.ScreenPointToRay( new Vector3(touch.position.x,touch.position.y,0) );
 			
 			RaycastHit hit ;
 			// The touch counts only if its camera ray's first hit is the shoot button's own
 			// collider.
-			if(Physics.Raycast (raycait, out hit,Mathf.Infinity)) {
+			if(Physics.Raycast (ray, out hit,Mathf.Infinity)) {
 				if (hit.collider.gameObject == myButtonShoot) {
 					audio.Play();
 						// The icon at index CurShots-1 loses 0.5 alpha before the count drops:
