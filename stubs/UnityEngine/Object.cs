@@ -85,19 +85,18 @@ namespace UnityEngine {
 		public bool enabled = true;
 	}
 
-	// Positions are kept relative to the parent; rotation is not modelled, LookAt only records the facing.
+	// Positions are kept relative to the parent; rotation is not modelled, so LookAt does nothing.
 	public class Transform : Component {
 		public Transform parent;
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1, 1, 1);
-		public Vector3 forward = new Vector3(0, 0, 1);
 
 		public Vector3 position {
 			get { return parent == null ? localPosition : parent.position + localPosition; }
 			set { localPosition = parent == null ? value : value - parent.position; }
 		}
 
-		public void LookAt(Vector3 worldPosition) { forward = Vector3.Normalize(worldPosition - position); }
+		public void LookAt(Vector3 worldPosition) { }
 		public Vector3 TransformDirection(Vector3 direction) { return direction; }
 	}
 
