@@ -9,7 +9,7 @@ using UnityEngine.Advertisements.HTTPLayer;
 using Xunit;
 
 public class HttpTests {
-	// Job 14: a loopback server that fails twice, then answers, over and over.
+	// A loopback server that fails twice, then answers, over and over.
 	[Fact]
 	public void SendRequestRetriesAfterItsDelaysAndCallsBackOnce() {
 		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
